@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using DllBasicStruct;
+using DllDetailRect;
+
+namespace Example
+{
+    public class Program
+    {
+        private static String show(DetailRect dr)
+        {
+            return dr.rect + " points " + String.Join(" ", dr.pointList1.Select(p => "(" + p.posX + "," + p.posY + ")"));
+        }
+
+        public static void Main()
+        {
+            // J1 按id保存DetailRect的集合
+            String id = DetailRectUtil.genNewDetailRectList();
+            List<DetailRect> detailRectList = DetailRectUtil.getDetailRectList(id);
+            Console.WriteLine("J1 list " + id + ": " + detailRectList.Count + " detail rects, same list on get: " + (detailRectList == DetailRectUtil.getDetailRectList(id)));
+
+            // J2 大矩形A包含B（B包含C）和D，E在外面
+            Rectangle a = new Rectangle(0, 0, 100, 100);
+            Rectangle b = new Rectangle(10, 10, 40, 40);
+            Rectangle c = new Rectangle(20, 20, 10, 10);
+            Rectangle d = new Rectangle(60, 60, 20, 20);
+            Rectangle e = new Rectangle(150, 0, 20, 20);
+            List<Rectangle> origin = new List<Rectangle> { a, b, c, d, e };
+            DetailRect drA = DetailRectUtil.GetDetailRectByRect(origin, detailRectList, a);
+            DetailRect drE = DetailRectUtil.GetDetailRectByRect(origin, detailRectList, e);
+            Console.WriteLine("J2 A: " + show(drA));
+            Console.WriteLine("J2 E: " + show(drE));
+            Console.WriteLine("J2 list " + id + " now holds " + detailRectList.Count + " detail rects");
+
+            // J3 合并
+            DetailRect drB = DetailRectUtil.GetDetailRectByRect(origin, detailRectList, b);
+            DetailRect drD = DetailRectUtil.GetDetailRectByRect(origin, detailRectList, d);
+            Console.WriteLine("J3 B+D: " + show(DetailRectUtil.combinDetailRect(drB, drD)));
+
+            // J4, J5 距离
+            Console.WriteLine("J4 distance (150,100) to A: " + DetailRectUtil.getDistance(drA, new POS(150, 100, 0, 0, -10000000, 10000000)));
+            Console.WriteLine("J5 distance A to E: " + DetailRectUtil.getDistance(drA, drE) + ", A to D: " + DetailRectUtil.getDistance(drA, drD));
+
+            // J6 包含关系
+            Console.WriteLine("J6 isInOut A,C: " + DetailRectUtil.isInOut(a, c) + ", A,E: " + DetailRectUtil.isInOut(a, e));
+
+            // J7 加点，重复的点不加
+            drE.AddRange(new List<POS> { new POS(160, 10, 0, 0, -10000000, 10000000), new POS(165, 15, 0, 0, -10000000, 10000000) });
+            drE.AddPoint(new POS(155, 5, 0, 0, -10000000, 10000000));
+            Console.WriteLine("J7 E: " + show(drE));
+
+            DetailRectUtil.removeDetailRectList(id);
+        }
+    }
+}
