@@ -14,6 +14,11 @@ namespace Example
             return dr.rect + " points " + String.Join(" ", dr.pointList1.Select(p => "(" + p.posX + "," + p.posY + ")"));
         }
 
+        private static POS pos(int x, int y)
+        {
+            return new POS(x, y, 0, 0, -10000000, 10000000);
+        }
+
         public static void Main()
         {
             // J1 按id保存DetailRect的集合
@@ -40,15 +45,15 @@ namespace Example
             Console.WriteLine("J3 B+D: " + show(DetailRectUtil.combinDetailRect(drB, drD)));
 
             // J4, J5 距离
-            Console.WriteLine("J4 distance (150,100) to A: " + DetailRectUtil.getDistance(drA, new POS(150, 100, 0, 0, -10000000, 10000000)));
+            Console.WriteLine("J4 distance (150,100) to A: " + DetailRectUtil.getDistance(drA, pos(150, 100)));
             Console.WriteLine("J5 distance A to E: " + DetailRectUtil.getDistance(drA, drE) + ", A to D: " + DetailRectUtil.getDistance(drA, drD));
 
             // J6 包含关系
             Console.WriteLine("J6 isInOut A,C: " + DetailRectUtil.isInOut(a, c) + ", A,E: " + DetailRectUtil.isInOut(a, e));
 
             // J7 加点，重复的点不加
-            drE.AddRange(new List<POS> { new POS(160, 10, 0, 0, -10000000, 10000000), new POS(165, 15, 0, 0, -10000000, 10000000) });
-            drE.AddPoint(new POS(155, 5, 0, 0, -10000000, 10000000));
+            drE.AddRange(new List<POS> { pos(160, 10), pos(165, 15) });
+            drE.AddPoint(pos(155, 5));
             Console.WriteLine("J7 E: " + show(drE));
 
             DetailRectUtil.removeDetailRectList(id);
