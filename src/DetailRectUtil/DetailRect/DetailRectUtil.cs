@@ -89,8 +89,7 @@ namespace DllDetailRect
             DetailRect combinRect = new DetailRect();
             rect1.AddRange(rect2.pointList1);
 
-            Rectangle r = combine(rect1.rect, rect2.rect);
-            combinRect.rect = r;
+            combinRect.rect = combine(rect1.rect, rect2.rect);
             combinRect.pointList1 = rect1.pointList1;
             return combinRect;
 
@@ -136,12 +135,10 @@ namespace DllDetailRect
             for (int i = 0; i < rect1.pointList1.Count; i++)
             {
                 POS p1 = rect1.pointList1[i];
-				Rectangle rect1R = rect1.rect;
 				
                 for (int j = 0; j < rect2.pointList1.Count; j++)
                 {
-					Rectangle rect2R = rect2.rect;
-					if(isInOut(rect1R,rect2R))
+					if(isInOut(rect1.rect,rect2.rect))
 					{
 						return 0;
 					}
