@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Drawing;
 
 using DllBasicStruct;
@@ -26,7 +25,7 @@ namespace DllDetailRect
         {
             for (int i = 0; i < pointList.Count; i++)
             {
-                if (!pointList1.Contains<POS>(pointList[i]))
+                if (!pointList1.Contains(pointList[i]))
                 {
                     pointList1.Add(pointList[i]);
                 }
