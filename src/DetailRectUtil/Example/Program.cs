@@ -21,12 +21,12 @@ namespace Example
 
         public static void Main()
         {
-            // J1 按id保存DetailRect的集合
+            // 按id保存DetailRect的集合
             String id = DetailRectUtil.genNewDetailRectList();
             List<DetailRect> detailRectList = DetailRectUtil.getDetailRectList(id);
-            Console.WriteLine("J1 list " + id + ": " + detailRectList.Count + " detail rects, same list on get: " + (detailRectList == DetailRectUtil.getDetailRectList(id)));
+            Console.WriteLine("list " + id + ": " + detailRectList.Count + " detail rects, same list on get: " + (detailRectList == DetailRectUtil.getDetailRectList(id)));
 
-            // J2 大矩形A包含B（B包含C）和D，E在外面
+            // 大矩形A包含B（B包含C）和D，E在外面
             Rectangle a = new Rectangle(0, 0, 100, 100);
             Rectangle b = new Rectangle(10, 10, 40, 40);
             Rectangle c = new Rectangle(20, 20, 10, 10);
@@ -35,26 +35,26 @@ namespace Example
             List<Rectangle> origin = new List<Rectangle> { a, b, c, d, e };
             DetailRect drA = DetailRectUtil.GetDetailRectByRect(origin, detailRectList, a);
             DetailRect drE = DetailRectUtil.GetDetailRectByRect(origin, detailRectList, e);
-            Console.WriteLine("J2 A: " + show(drA));
-            Console.WriteLine("J2 E: " + show(drE));
-            Console.WriteLine("J2 list " + id + " now holds " + detailRectList.Count + " detail rects");
+            Console.WriteLine("A: " + show(drA));
+            Console.WriteLine("E: " + show(drE));
+            Console.WriteLine("list " + id + " now holds " + detailRectList.Count + " detail rects");
 
-            // J3 合并
+            // 合并
             DetailRect drB = DetailRectUtil.GetDetailRectByRect(origin, detailRectList, b);
             DetailRect drD = DetailRectUtil.GetDetailRectByRect(origin, detailRectList, d);
-            Console.WriteLine("J3 B+D: " + show(DetailRectUtil.combinDetailRect(drB, drD)));
+            Console.WriteLine("B+D: " + show(DetailRectUtil.combinDetailRect(drB, drD)));
 
-            // J4, J5 距离
-            Console.WriteLine("J4 distance (150,100) to A: " + DetailRectUtil.getDistance(drA, pos(150, 100)));
-            Console.WriteLine("J5 distance A to E: " + DetailRectUtil.getDistance(drA, drE) + ", A to D: " + DetailRectUtil.getDistance(drA, drD));
+            // 距离
+            Console.WriteLine("distance (150,100) to A: " + DetailRectUtil.getDistance(drA, pos(150, 100)));
+            Console.WriteLine("distance A to E: " + DetailRectUtil.getDistance(drA, drE) + ", A to D: " + DetailRectUtil.getDistance(drA, drD));
 
-            // J6 包含关系
-            Console.WriteLine("J6 isInOut A,C: " + DetailRectUtil.isInOut(a, c) + ", A,E: " + DetailRectUtil.isInOut(a, e));
+            // 包含关系
+            Console.WriteLine("isInOut A,C: " + DetailRectUtil.isInOut(a, c) + ", A,E: " + DetailRectUtil.isInOut(a, e));
 
-            // J7 加点，重复的点不加
+            // 加点，重复的点不加
             drE.AddRange(new List<POS> { pos(160, 10), pos(165, 15) });
             drE.AddPoint(pos(155, 5));
-            Console.WriteLine("J7 E: " + show(drE));
+            Console.WriteLine("E after adding points: " + show(drE));
 
             DetailRectUtil.removeDetailRectList(id);
         }
